@@ -1958,6 +1958,8 @@ namespace MW07
         private void Form1_Shown(object sender, EventArgs e)
         {
             pbxMain.Visible = true;
+            //Monoでは最小化から戻してもサイズが変わらないため、ここで一度計算して描く
+            pbxMain_SizeChanged(pbxMain, EventArgs.Empty);
 
             tags_form.form1 = this;
 
