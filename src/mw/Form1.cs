@@ -1384,7 +1384,7 @@ namespace MW07
                         break;
                     case 3:
                         settings_class.settings_file_ver = 4;
-                        break;
+                        goto case 4;
                     case 2:
                         string[][][] tan_settings = new string[10][][];
                         for (int i = 0; i < 10; i++)
@@ -1416,7 +1416,7 @@ namespace MW07
                         tan_settings.CopyTo(settings_class.wallpaper_datas, 0);
                         settings_class.doubleclick_close = true;
                         settings_class.settings_file_ver = 3;
-                        break;
+                        goto case 3;
                     default:
                         MessageBox.Show("設定ファイル（settings.bin）が読み込めないバージョンのファイルです。\r\n設定ファイルを削除して初期化するか、以前実行したバージョンのMultiWallpaperを使用してください。");
                         return false;
