@@ -21,7 +21,8 @@ namespace MultiWallpaper.Tests
         public static readonly string exe_dir = Path.GetDirectoryName(typeof(Form1).Assembly.Location);
         public static readonly string image_dir = Path.Combine(Path.GetTempPath(), "mw-tests");
         static readonly List<Exception> errors = new List<Exception>();
-        static int dialogs_expected = 0;
+        static readonly Queue<Action<Form>> dialog_handlers = new Queue<Action<Form>>();
+        static Form handled_dialog;
 
         static Gui()
         {
@@ -46,22 +47,32 @@ namespace MultiWallpaper.Tests
 
         public static Form1 Start()
         {
+            dialog_handlers.Clear();
             Form1 form = new Form1();
             bool shown = false;
             //テストホストの引数では最小化のままになるので、引数なしの起動と同じく元に戻す
             form.Load += (s, e) => form.WindowState = FormWindowState.Normal;
             form.Shown += (s, e) => shown = true;
-            //待っていないメッセージボックスは閉じて、失敗として記録する
+            //モーダルのダイアログが開いたら、待っている順に操作する（待っていないものは閉じて失敗にする）
             System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer();
-            watchdog.Interval = 100;
+            watchdog.Interval = 20;
             watchdog.Tick += (s, e) =>
             {
+                if (handled_dialog != null && !handled_dialog.Visible) handled_dialog = null;
                 foreach (Form open in Application.OpenForms)
                 {
-                    if (dialogs_expected == 0 && open.Modal && open.Visible)
+                    if (open.Modal && open.Visible && open != handled_dialog)
                     {
-                        errors.Add(new Exception("unexpected dialog: " + open.Text + " " + Get<object>(open, open.GetType().Name == "MessageBoxForm" ? "msgbox_text" : "owner")));
-                        open.Close();
+                        handled_dialog = open;
+                        if (dialog_handlers.Count == 0)
+                        {
+                            errors.Add(new Exception("unexpected dialog: " + open.Text + " " + (open.GetType().Name == "MessageBoxForm" ? Get<string>(open, "msgbox_text") : "")));
+                            open.Close();
+                        }
+                        else
+                        {
+                            dialog_handlers.Dequeue()(open);
+                        }
                         return;
                     }
                 }
@@ -134,23 +145,7 @@ namespace MultiWallpaper.Tests
         /// </summary>
         public static void OnDialog(Action<Form> handle)
         {
-            dialogs_expected++;
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 20;
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open.Modal && open.Visible)
-                    {
-                        timer.Dispose();
-                        dialogs_expected--;
-                        handle(open);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
+            dialog_handlers.Enqueue(handle);
         }
 
         /// <summary>
