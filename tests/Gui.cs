@@ -89,6 +89,15 @@ namespace MultiWallpaper.Tests
             DateTime end = DateTime.Now.AddSeconds(20);
             do
             {
+                //Mono の ListView は BeginUpdate 中に消した項目のフォーカス位置を直さず、描くときに落ちる（Windows では起きない）
+                foreach (Form open in Application.OpenForms)
+                {
+                    ListView list = open is Form1 ? Get<ListView>(open, "lvwList") : null;
+                    if (list != null && Get<int>(list, "focused_item_index") >= list.Items.Count)
+                    {
+                        Set(list, "focused_item_index", -1);
+                    }
+                }
                 Application.DoEvents();
                 if (errors.Count > 0)
                 {
@@ -170,6 +179,13 @@ namespace MultiWallpaper.Tests
             OnDialog(dialog_form =>
             {
                 FileDialog dialog = Get<FileDialog>(dialog_form, "owner");
+                //Mono のダイアログはサムネイルを作り終える前に閉じると止まるので、少し待つ
+                DateTime end = DateTime.Now.AddMilliseconds(300);
+                while (DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(5);
+                }
                 Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
                 Get<Button>(dialog, "openSaveButton").PerformClick();
             });

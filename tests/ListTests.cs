@@ -1,0 +1,119 @@
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using MW07;
+using Xunit;
+using static MultiWallpaper.Tests.Gui;
+
+namespace MultiWallpaper.Tests
+{
+    public class ListTests
+    {
+        //モニタ0の画像と、名前とタグを入れて追加する
+        public static void AddCombination(Form1 form, string name, string tags)
+        {
+            ChooseFile(MakeImage(name + ".png"));
+            Click(form, "btnSelectFile");
+            Get<TextBox>(form, "tbxListName").Text = name;
+            Get<TextBox>(form, "tbxListTag").Text = tags;
+            Click(form, "btnListAdd");
+        }
+
+        //リストを作り直すスレッドが終わるまで待つ
+        public static ListView WaitList(Form1 form, int count)
+        {
+            ListView list = Get<ListView>(form, "lvwList");
+            Pump(() => list.Items.Count == count && !Get<Thread>(form, "thInputList").IsAlive);
+            return list;
+        }
+
+        public static string[] Names(Form1 form)
+        {
+            return Get<string[][][]>(form, "settings")[1].Skip(1).Select(row => row[0]).ToArray();
+        }
+
+        //クリックと同じく、フォーカスを移して選ぶ
+        static void Select(ListView list, int index)
+        {
+            list.Items[index].Focused = true;
+            list.Items[index].Selected = true;
+        }
+
+        [Fact]
+        public void AddSelectChangeAndDeleteCombinations()
+        {
+            Fresh();
+            using (Form1 form = Start())
+            {
+                AddCombination(form, "A", "");
+                AddCombination(form, "B", "");
+                ListView list = Get<ListView>(form, "lvwList");
+                Assert.Equal(new[] { "A", "B" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
+                Assert.Equal(new[] { "A", "B" }, Names(form));
+
+                Select(list, 0);
+                Assert.Equal(MakeImage("A.png"), Get<string[]>(form, "main_path")[0]);
+                Assert.Equal("A", Get<TextBox>(form, "tbxListName").Text);
+
+                Get<TextBox>(form, "tbxListName").Text = "A2";
+                ChooseFile(MakeImage("C.png"));
+                Click(form, "btnSelectFile");
+                Click(form, "btnListChange");
+                list = WaitList(form, 2);
+                Assert.Equal(new[] { "A2", "B" }, Names(form));
+                Assert.Equal(MakeImage("C.png"), Get<string[][][]>(form, "settings")[1][1][1]);
+                Assert.True(list.Items[0].Selected);
+
+                Click(form, "btnListDelete");
+                Assert.Equal(new[] { "B" }, Names(form));
+                Assert.Single(list.Items);
+                Assert.Equal(MakeImage("B.png"), Get<string[]>(form, "main_path")[0]);
+            }
+        }
+
+        [Fact]
+        public void DoubleClickAppliesAndClosesWhenTheOptionSaysSo()
+        {
+            Fresh();
+            Form1 form = Start();
+            AddCombination(form, "A", "");
+            Get<Settings>(form, "settings_class").doubleclick_close = false;
+            Call(form, "lvwList_MouseDoubleClick", null, new MouseEventArgs(MouseButtons.Left, 2, 10, 10, 0));
+            Assert.True(System.IO.File.Exists(Beside("MultiWallpaper.bmp")));
+            Assert.False(form.IsDisposed);
+
+            Get<Settings>(form, "settings_class").doubleclick_close = true;
+            Call(form, "lvwList_MouseDoubleClick", null, new MouseEventArgs(MouseButtons.Left, 2, 10, 10, 0));
+            Pump(() => form.IsDisposed);
+        }
+
+        [Fact]
+        public void DraggingAnItemMovesItBeforeTheTarget()
+        {
+            Fresh();
+            using (Form1 form = Start())
+            {
+                AddCombination(form, "A", "");
+                AddCombination(form, "B", "");
+                AddCombination(form, "C", "");
+                ListView list = Get<ListView>(form, "lvwList");
+
+                Select(list, 0);
+                Call(form, "lvwList_MouseMove", null, new MouseEventArgs(MouseButtons.Left, 0, 10, 10, 0));
+                Call(form, "lvwList_MouseMove", null, new MouseEventArgs(MouseButtons.Left, 0, 20, 20, 0));
+                Select(list, 2);
+                Call(form, "lvwList_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 0, 20, 20, 0));
+                list = WaitList(form, 3);
+                Assert.Equal(new[] { "B", "A", "C" }, Names(form));
+                Assert.Equal(new[] { "B", "A", "C" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
+
+                //上へのドラッグ: C を B の前へ
+                Call(form, "lvwList_MouseMove", null, new MouseEventArgs(MouseButtons.Left, 0, 30, 30, 0));
+                Select(list, 0);
+                Call(form, "lvwList_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 0, 30, 30, 0));
+                WaitList(form, 3);
+                Assert.Equal(new[] { "C", "B", "A" }, Names(form));
+            }
+        }
+    }
+}
