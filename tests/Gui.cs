@@ -43,15 +43,15 @@ namespace MultiWallpaper.Tests
             {
                 File.Delete(Beside(name));
             }
+            dialog_handlers.Clear();
         }
 
         public static Form1 Start()
         {
-            dialog_handlers.Clear();
             Form1 form = new Form1();
             bool shown = false;
-            //テストホストの引数では最小化のままになるので、引数なしの起動と同じく元に戻す
-            form.Load += (s, e) => form.WindowState = FormWindowState.Normal;
+            //テストホストの引数では Form1_Load が最小化のままにするので、引数なしの起動と同じく元に戻しておく
+            form.WindowState = FormWindowState.Normal;
             form.Shown += (s, e) => shown = true;
             //モーダルのダイアログが開いたら、待っている順に操作する（待っていないものは閉じて失敗にする）
             System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer();
@@ -71,7 +71,15 @@ namespace MultiWallpaper.Tests
                         }
                         else
                         {
-                            dialog_handlers.Dequeue()(open);
+                            try
+                            {
+                                dialog_handlers.Dequeue()(open);
+                            }
+                            catch (Exception error)
+                            {
+                                errors.Add(error);
+                                open.Close();
+                            }
                         }
                         return;
                     }

@@ -1873,7 +1873,7 @@ namespace MW07
                         {
                             for (int k = 0; k < i + 1; k++)
                             {
-                                settings[i][j][1 + 2 * k] = Path.GetFullPath(settings[i][j][1 + 2 * k]);
+                                if (settings[i][j][1 + 2 * k] != "") settings[i][j][1 + 2 * k] = Path.GetFullPath(settings[i][j][1 + 2 * k]);
                             }
                         }
                     }
@@ -1938,6 +1938,8 @@ namespace MW07
                         this.WindowState = FormWindowState.Normal;
                     }
                 }
+                //Monoでは最小化から戻してもサイズが変わらないため、ここで一度計算して描く
+                pbxMain_SizeChanged(pbxMain, EventArgs.Empty);
 
                 //LVM_SETICONSPACING
                 int wallpaper_width = settings_class.thumbnail_size_W + settings_class.thumbnail_margin_X;
@@ -1958,8 +1960,6 @@ namespace MW07
         private void Form1_Shown(object sender, EventArgs e)
         {
             pbxMain.Visible = true;
-            //Monoでは最小化から戻してもサイズが変わらないため、ここで一度計算して描く
-            pbxMain_SizeChanged(pbxMain, EventArgs.Empty);
 
             tags_form.form1 = this;
 
