@@ -99,5 +99,20 @@ namespace MultiWallpaper.Tests
                 }
             }
         }
+    
+        [Fact]
+        public void OkWithAMissingChangerPathSaysSoAndExits()
+        {
+            Form1 form = StartWithImage(0);
+            Get<Settings>(form, "settings_class").smwc_settings = true;
+            Get<Settings>(form, "settings_class").smwc_path = Path.Combine(image_dir, "SMWC.exe");
+            //OK で1回、閉じるときにもう1回
+            var on_ok = CatchMessages();
+            var on_closing = CatchMessages();
+            Click(form, "btnOK");
+            Pump(() => form.IsDisposed);
+            Assert.Equal(new[] { "Simple MultiWallpaper Changerのパスが正しく指定されていません。" }, on_ok);
+            Assert.Equal(on_ok, on_closing);
+        }
     }
 }

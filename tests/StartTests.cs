@@ -25,5 +25,37 @@ namespace MultiWallpaper.Tests
                 Assert.Equal(2, Screen.AllScreens.Length);
             }
         }
+    
+        [Fact]
+        public void TrayPictureHidesTheWindowAndTheIconBringsItBack()
+        {
+            Fresh();
+            using (Form1 form = Start())
+            {
+                NotifyIcon icon = Get<NotifyIcon>(form, "notifyIcon");
+                Call(form, "pbxToTray_Click", null, System.EventArgs.Empty);
+                Assert.False(form.Visible);
+                Assert.True(icon.Visible);
+                Call(form, "notifyIcon_Click", null, System.EventArgs.Empty);
+                Assert.True(form.Visible);
+                Assert.False(icon.Visible);
+            }
+        }
+
+        [Fact]
+        public void DisplayChangeAppliesTheWallpaperAgain()
+        {
+            Fresh();
+            using (Form1 form = Start())
+            {
+                ChooseFile(MakeImage("display.png"));
+                Click(form, "btnSelectFile");
+                Click(form, "btnApplication");
+                File.Delete(Beside("MultiWallpaper.bmp"));
+                Call(form, "SystemEvents_DisplaySettingChanged", null, System.EventArgs.Empty);
+                Assert.True(File.Exists(Beside("MultiWallpaper.bmp")));
+                Assert.Equal(MakeImage("display.png"), Get<string[]>(form, "main_path")[0]);
+            }
+        }
     }
 }
