@@ -123,7 +123,9 @@ namespace MultiWallpaper.Tests
         public void RelativePathsAreSavedWhenTheOptionIsOn()
         {
             Fresh();
-            string image = MakeImage("relative.png");
+            //exe のフォルダの隣のフォルダにある画像
+            Directory.CreateDirectory(Path.Combine(exe_dir, "..", "img"));
+            string image = MakeImage(Path.Combine(Path.GetDirectoryName(exe_dir), "img", "relative.png"));
             string relative;
             using (Form1 form = Start())
             {
@@ -134,8 +136,7 @@ namespace MultiWallpaper.Tests
                 relative = Get<Settings>(form, "settings_class").wallpaper_datas[1][0][1];
             }
             //exe のフォルダから見た Windows 形式の相対パス
-            string up = string.Concat(Enumerable.Repeat(@"..\", exe_dir.Split('/').Length - 1));
-            Assert.Equal(up + image.Substring(1).Replace('/', '\\'), relative);
+            Assert.Equal(@"..\img\relative.png", relative);
 
             //読み込むときは exe のフォルダを基準に完全なパスへ戻す
             using (Form1 form = Start())
