@@ -10,7 +10,7 @@ namespace MultiWallpaper.Tests
     public class ListTests
     {
         //モニタ0の画像と、名前とタグを入れて追加する
-        public static void AddCombination(Form1 form, string name, string tags)
+        internal static void AddCombination(Form1 form, string name, string tags)
         {
             ChooseFile(MakeImage(name + ".png"));
             Click(form, "btnSelectFile");
@@ -20,14 +20,14 @@ namespace MultiWallpaper.Tests
         }
 
         //リストを作り直すスレッドが終わるまで待つ
-        public static ListView WaitList(Form1 form, int count)
+        internal static ListView WaitList(Form1 form, int count)
         {
             ListView list = Get<ListView>(form, "lvwList");
             Pump(() => list.Items.Count == count && !Get<Thread>(form, "thInputList").IsAlive);
             return list;
         }
 
-        public static string[] Names(Form1 form)
+        internal static string[] Names(Form1 form)
         {
             return Get<string[][][]>(form, "settings")[1].Skip(1).Select(row => row[0]).ToArray();
         }
@@ -56,18 +56,21 @@ namespace MultiWallpaper.Tests
                 Assert.Equal("A", Get<TextBox>(form, "tbxListName").Text);
 
                 Get<TextBox>(form, "tbxListName").Text = "A2";
+                Get<PictureBox>(form, "pbxBackColor").BackColor = System.Drawing.Color.Blue;
+                Get<ComboBox>(form, "cbxPosition").SelectedIndex = 3;
                 ChooseFile(MakeImage("C.png"));
                 Click(form, "btnSelectFile");
                 Click(form, "btnListChange");
                 list = WaitList(form, 2);
                 Assert.Equal(new[] { "A2", "B" }, Names(form));
-                Assert.Equal(MakeImage("C.png"), Get<string[][][]>(form, "settings")[1][1][1]);
+                Assert.Equal(new[] { MakeImage("C.png"), "3,0,0,255,1" }, Get<string[][][]>(form, "settings")[1][1].Skip(1).Take(2));
                 Assert.True(list.Items[0].Selected);
 
                 Click(form, "btnListDelete");
                 Assert.Equal(new[] { "B" }, Names(form));
                 Assert.Single(list.Items);
                 Assert.Equal(MakeImage("B.png"), Get<string[]>(form, "main_path")[0]);
+                Assert.Equal("0,255,255,255,1", Get<string[]>(form, "main_position_and_color_and_one_image")[0]);
             }
         }
 

@@ -1284,10 +1284,10 @@ namespace MW07
                         main_position_and_color_and_one_image[i] = settings[screen_length - 1][int.Parse(lvwList.SelectedItems[0].Tag.ToString()) + 1][2 + 2 * i];
                     }
                     tbxPath.Text = main_path[selected_screen_number];
+                    cbxPosition.SelectedIndex = GetPosition(main_position_and_color_and_one_image[selected_screen_number]);
 
                     cbxOneImage.Checked = GetOneImage(main_position_and_color_and_one_image[0]);
                     pbxBackColor.BackColor = GetBackColor(main_position_and_color_and_one_image[selected_screen_number]);
-                    cbxPosition.SelectedIndex = GetPosition(main_position_and_color_and_one_image[selected_screen_number]);
 
                     tbxListName.Text = settings[screen_length - 1][int.Parse(lvwList.SelectedItems[0].Tag.ToString()) + 1][0];
 
@@ -2154,10 +2154,10 @@ namespace MW07
                     }
                 }
                 tbxPath.Text = main_path[selected_screen_number];
+                cbxPosition.SelectedIndex = GetPosition(main_position_and_color_and_one_image[selected_screen_number]);
 
                 cbxOneImage.Checked = GetOneImage(main_position_and_color_and_one_image[selected_screen_number]);
                 pbxBackColor.BackColor = GetBackColor(main_position_and_color_and_one_image[selected_screen_number]);
-                cbxPosition.SelectedIndex = GetPosition(main_position_and_color_and_one_image[selected_screen_number]);
                 Draw_pbxMain(false, e.X, e.Y);
                 if (!bool_but_no_monitor) SelectFile(selected_screen_number);
             }
