@@ -46,12 +46,13 @@ namespace MultiWallpaper.Tests
             dialog_handlers.Clear();
         }
 
-        public static Form1 Start()
+        //tray: -t の起動と同じく最小化のままにする
+        public static Form1 Start(bool tray = false)
         {
             Form1 form = new Form1();
             bool shown = false;
             //テストホストの引数では Form1_Load が最小化のままにするので、引数なしの起動と同じく元に戻しておく
-            form.WindowState = FormWindowState.Normal;
+            if (!tray) form.WindowState = FormWindowState.Normal;
             form.Shown += (s, e) => shown = true;
             //モーダルのダイアログが開いたら、待っている順に操作する（待っていないものは閉じて失敗にする）
             System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer();

@@ -43,6 +43,21 @@ namespace MultiWallpaper.Tests
         }
 
         [Fact]
+        public void TrayStartShowsThePreviewWhenTheIconBringsTheWindowBack()
+        {
+            Fresh();
+            using (Form1 form = Start(tray: true))
+            {
+                Call(form, "notifyIcon_Click", null, System.EventArgs.Empty);
+                Pump(() => true);
+                PictureBox preview = Get<PictureBox>(form, "pbxMain");
+                Assert.Equal(preview.Size, preview.Image.Size);
+                //モニタ 2 の枠はサムネイルの大きさではなく、プレビューの右端まで届く
+                Assert.InRange(Get<int[]>(form, "wallpaper_line_screen_X")[1] + Get<int[]>(form, "wallpaper_line_screen_W")[1], preview.Width - 20, preview.Width);
+            }
+        }
+
+        [Fact]
         public void DisplayChangeAppliesTheWallpaperAgain()
         {
             Fresh();

@@ -2394,6 +2394,8 @@ namespace MW07
             {
                 WindowState = FormWindowState.Normal;
             }
+            //Monoでは最小化から戻してもサイズが変わらないため、ここで一度計算して描く
+            pbxMain_SizeChanged(pbxMain, EventArgs.Empty);
             Activate();
         }
 
