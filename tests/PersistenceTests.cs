@@ -125,7 +125,7 @@ namespace MultiWallpaper.Tests
             Fresh();
             //exe のフォルダの隣のフォルダにある画像
             Directory.CreateDirectory(Path.Combine(exe_dir, "..", "img"));
-            string image = MakeImage(Path.Combine(Path.GetDirectoryName(exe_dir), "img", "relative.png"));
+            string image = MakeImage(Path.Combine(Path.GetDirectoryName(exe_dir), "img", "relative+1.png"));
             string relative;
             using (Form1 form = Start())
             {
@@ -134,9 +134,11 @@ namespace MultiWallpaper.Tests
                 Click(form, "btnSelectFile");
                 Click(form, "btnApplication");
                 relative = Get<Settings>(form, "settings_class").wallpaper_datas[1][0][1];
+                //使っている設定は完全なパスのまま
+                Assert.Equal(image, Get<string[][][]>(form, "settings")[1][0][1]);
             }
-            //exe のフォルダから見た Windows 形式の相対パス
-            Assert.Equal(@"..\img\relative.png", relative);
+            //exe のフォルダから見た Windows 形式の相対パス（+ はそのまま）
+            Assert.Equal(@"..\img\relative+1.png", relative);
 
             //読み込むときは exe のフォルダを基準に完全なパスへ戻す
             using (Form1 form = Start())

@@ -1515,11 +1515,12 @@ namespace MW07
             if (save_wallpaper_datas)
             {
                 SaveNowSettings();
+                //今の設定は完全なパスのまま残し、保存する写しだけを相対パスにする
+                settings_class.wallpaper_datas = Array.ConvertAll(settings, rows => rows == null ? null : Array.ConvertAll(rows, row => row == null ? null : (string[])row.Clone()));
                 if (settings_class.save_relative_path)
                 {
-                    ChangeSavePathToRelative(settings);
+                    ChangeSavePathToRelative(settings_class.wallpaper_datas);
                 }
-                settings_class.wallpaper_datas = (string[][][])settings.Clone();
             }
 
             if (apply_window_position)
@@ -1851,7 +1852,7 @@ namespace MW07
                             {
                                 Uri uri = new Uri(uri_current, settings[i][j][1 + 2 * k]);
                                 settings[i][j][1 + 2 * k] = uri_current.MakeRelativeUri(uri).ToString();
-                                settings[i][j][1 + 2 * k] = HttpUtility.UrlDecode(settings[i][j][1 + 2 * k]).Replace('/', '\\');
+                                settings[i][j][1 + 2 * k] = Uri.UnescapeDataString(settings[i][j][1 + 2 * k]).Replace('/', '\\');
                             }
                         }
                     }
