@@ -23,8 +23,11 @@ namespace MultiWallpaper.Tests
             {
                 string image = MakeImage("choose.png");
                 ClickMonitor(form, 1);
+                Image shown = Get<PictureBox>(form, "pbxMain").Image;
                 ChooseFile(image);
                 Click(form, "btnSelectFile");
+                //描き直したら前のプレビューは破棄されている
+                Assert.Throws<System.ArgumentException>(() => shown.Width);
                 Assert.Equal(image, Get<string[]>(form, "main_path")[1]);
                 Assert.Equal(image, Get<TextBox>(form, "tbxPath").Text);
                 AssertColor(Color.Red, PreviewAt(form, 1));

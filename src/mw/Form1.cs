@@ -386,10 +386,14 @@ namespace MW07
                     , interpolation_mode, ref wallpaper_image
                     , settings_class.one_dot, cache_image_width, cache_image_height, settings_class.yohaku, dpi_ratio);
 
+                Image old_image = pbxMain.Image;
                 pbxMain.Image = new Bitmap(pbxMain.Width, pbxMain.Height);
+                if (old_image != null) old_image.Dispose();
                 Graphics g = Graphics.FromImage(pbxMain.Image);
                 g.InterpolationMode = interpolation_mode;
                 g.DrawImage(wallpaper_image, 0, 0);
+                g.Dispose();
+                wallpaper_image.Dispose();
 
                 gbxDetail.Refresh();
             }
