@@ -1605,6 +1605,8 @@ namespace MW07
             }
             finally
             {
+                //渡し終えたので、閉じるときにもう一度チャンネルを登録して渡さない
+                this.FormClosing -= Form1_FormClosing;
                 Application.Exit();
             }
         }
