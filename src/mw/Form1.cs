@@ -236,8 +236,8 @@ namespace MW07
             {
                 screen_X[i] = (int)(Screen.AllScreens[i].Bounds.Location.X * dpi_ratio);
                 screen_Y[i] = (int)(Screen.AllScreens[i].Bounds.Location.Y * dpi_ratio);
-                right_end[i] = (int)((Screen.AllScreens[i].Bounds.Width + screen_X[i]) * dpi_ratio);
-                bottom_end[i] = (int)((Screen.AllScreens[i].Bounds.Height + screen_Y[i]) * dpi_ratio);
+                right_end[i] = (int)((Screen.AllScreens[i].Bounds.Width + Screen.AllScreens[i].Bounds.Location.X) * dpi_ratio);
+                bottom_end[i] = (int)((Screen.AllScreens[i].Bounds.Height + Screen.AllScreens[i].Bounds.Location.Y) * dpi_ratio);
             }
             screen_min_X = screen_X[0];
             screen_min_Y = screen_Y[0];
@@ -283,8 +283,8 @@ namespace MW07
             {
                 screen_X[i] = (int)(Screen.AllScreens[i].Bounds.Location.X * dpi_ratio);
                 screen_Y[i] = (int)(Screen.AllScreens[i].Bounds.Location.Y * dpi_ratio);
-                right_end[i] = (int)((Screen.AllScreens[i].Bounds.Width + screen_X[i]) * dpi_ratio);
-                bottom_end[i] = (int)((Screen.AllScreens[i].Bounds.Height + screen_Y[i]) * dpi_ratio);
+                right_end[i] = (int)((Screen.AllScreens[i].Bounds.Width + Screen.AllScreens[i].Bounds.Location.X) * dpi_ratio);
+                bottom_end[i] = (int)((Screen.AllScreens[i].Bounds.Height + Screen.AllScreens[i].Bounds.Location.Y) * dpi_ratio);
             }
             int screen_min_X = screen_X[0];
             int screen_min_Y = screen_Y[0];

@@ -328,8 +328,8 @@ public static void MakeWallpaperImage(Image[] images, string[] cache_image_width
 	{
 		ls_setx[i] = (int)((Screen.AllScreens[i].Bounds.Location.X) * dpi_ratio);
 		ls_sety[i] = (int)((Screen.AllScreens[i].Bounds.Location.Y) * dpi_ratio);
-		ls_setw[i] = (int)((Screen.AllScreens[i].Bounds.Width + ls_setx[i]) * dpi_ratio);
-		ls_seth[i] = (int)((Screen.AllScreens[i].Bounds.Height + ls_sety[i]) * dpi_ratio);
+		ls_setw[i] = (int)((Screen.AllScreens[i].Bounds.Width + Screen.AllScreens[i].Bounds.Location.X) * dpi_ratio);
+		ls_seth[i] = (int)((Screen.AllScreens[i].Bounds.Height + Screen.AllScreens[i].Bounds.Location.Y) * dpi_ratio);
 	}
 
 	//x軸の最小と最大を出す
