@@ -10,6 +10,7 @@ using System.Threading;
 using System.Reflection;
 using Microsoft.Win32;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 
 //Remoting
 using System.Runtime.Remoting;
@@ -689,6 +690,7 @@ namespace MW07
             thumbnail_cache[6] = new string[0];
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)] //キャッシュはリストを作るスレッドからも触るので、同時には動かさない
         private void SaveCache()
         {
             //settingsに使われていない画像を消す
@@ -832,6 +834,7 @@ namespace MW07
         }
 
         object[][] thumbnail_cache;
+        [MethodImpl(MethodImplOptions.Synchronized)] //キャッシュはリストを作るスレッドからも触るので、同時には動かさない
         private Image AddCache(Image cache_image, string image_path)
         {
             if (image_path == null || image_path == "")
@@ -912,6 +915,7 @@ namespace MW07
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)] //キャッシュはリストを作るスレッドからも触るので、同時には動かさない
         private Image SearchCache(string image_path, ref string cache_image_width, ref string cache_image_height
             , ref string original_image_width, ref string original_image_height)
         {
