@@ -945,7 +945,9 @@ namespace MW07
                 }
                 cache_image_width = original_image_width = cache_image.Width.ToString();
                 cache_image_height = original_image_height = cache_image.Height.ToString();
-                return AddCache(cache_image, image_path);
+                Image thumbnail_image = AddCache(cache_image, image_path);
+                cache_image.Dispose();
+                return thumbnail_image;
             }
             else
             {
