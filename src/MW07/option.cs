@@ -52,6 +52,7 @@ namespace MW07
             g2.InterpolationMode = SetInterpolationMode(cbxInterpolationMode.SelectedIndex);
             g2.DrawImage(bmp, new Rectangle(0, 0, 30, 30), 0, 0, 48, 48, GraphicsUnit.Pixel);
             g2.Dispose();
+            bmp.Dispose();
         }
 
         //オプションが開かれたときにオプションを読み出して反映する

@@ -657,9 +657,10 @@ namespace MW07
                 {
                     BinaryFormatter bf = new BinaryFormatter();
                     bf.Binder = new CacheBinder();
-                    FileStream fs = new FileStream(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\cache", FileMode.Open);
-                    thumbnail_cache = (object[][])bf.Deserialize(fs);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\cache", FileMode.Open))
+                    {
+                        thumbnail_cache = (object[][])bf.Deserialize(fs);
+                    }
 
                     if (thumbnail_cache.GetLength(0) == 3 || thumbnail_cache.GetLength(0) == 5)
                     {
@@ -797,6 +798,7 @@ namespace MW07
                                 Graphics g = Graphics.FromImage(thumbnail_image);
                                 g.InterpolationMode = interpolation_mode;
                                 g.DrawImage(image, 0, 0, thumbnail_image.Width, thumbnail_image.Height);
+                                g.Dispose();
 
                                 thumbnail_cache[0][i] = thumbnail_image;
                                 thumbnail_cache[2][i] = (File.GetLastWriteTime((string)thumbnail_cache[1][i])).ToString();
@@ -2021,6 +2023,7 @@ namespace MW07
                 , settings_class.one_dot, cache_image_width, cache_image_height, settings_class.yohaku, dpi_ratio);
 
             MW.SetWallpaperImage(wallpaper_image);
+            wallpaper_image.Dispose();
 
             Collect();
         }
@@ -2187,7 +2190,7 @@ namespace MW07
             bool can_file_open = true;
             try
             {
-                Image image = Image.FromFile(fileNames[0]);
+                Image.FromFile(fileNames[0]).Dispose();
             }
             catch
             {

@@ -53,13 +53,15 @@ namespace MultiWallpaper {
                     {
                         graphicsH.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                         graphicsH.DrawImage(source_image, new Rectangle(0, 0, source_image.Width, height), new Rectangle(0, 0, source_image.Width, height), GraphicsUnit.Pixel);//左上から一部横真っ直ぐに切り取り
-                        graphics.DrawImage(SizeChangeWithout1dotBugForFrame(tempH, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height)),
+                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempH, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height)))
+                            graphics.DrawImage(frame,
                             new Rectangle(0, 0, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * height)),
                             new Rectangle(0, 0, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * height)),
                             GraphicsUnit.Pixel);
 
                         graphicsH.DrawImage(source_image, new Rectangle(0, 0, source_image.Width, height), new Rectangle(0, source_image.Height - height, source_image.Width, height), GraphicsUnit.Pixel);
-                        graphics.DrawImage(SizeChangeWithout1dotBugForFrame(tempH, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height)),
+                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempH, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height)))
+                            graphics.DrawImage(frame,
                             new Rectangle(0, size_change_to_H - ((int)((float)size_change_to_H / (float)source_image.Height * height) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * height)), size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * height)),
                             new Rectangle(0, 0, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * height)),
                             GraphicsUnit.Pixel);
@@ -69,13 +71,15 @@ namespace MultiWallpaper {
                     using (Graphics graphicsV = Graphics.FromImage(tempV))
                     {
                         graphicsV.DrawImage(source_image, new Rectangle(0, 0, 3, source_image.Height), new Rectangle(0, 0, 3, source_image.Height), GraphicsUnit.Pixel);//左上から一部縦真っ直ぐに切り取り
-                        graphics.DrawImage(SizeChangeWithout1dotBugForFrame(tempV, (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H),
+                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempV, (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H))
+                            graphics.DrawImage(frame,
                             new Rectangle(0, 0, (int)((float)size_change_to_W / (float)source_image.Width * 3) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H),
                             new Rectangle(0, 0, (int)((float)size_change_to_W / (float)source_image.Width * 3) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H),
                             GraphicsUnit.Pixel);
 
                         graphicsV.DrawImage(source_image, new Rectangle(0, 0, 3, source_image.Height), new Rectangle(source_image.Width - 3, 0, 3, source_image.Height), GraphicsUnit.Pixel);//縦真っ直ぐに切り取り
-                        graphics.DrawImage(SizeChangeWithout1dotBugForFrame(tempV, (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H),
+                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempV, (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H))
+                            graphics.DrawImage(frame,
                             new Rectangle(size_change_to_W - ((int)((float)size_change_to_W / (float)source_image.Width * 3) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * 3)), 0, (int)((float)size_change_to_W / (float)source_image.Width * 3) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H),
                             new Rectangle(0, 0, (int)((float)size_change_to_W / (float)source_image.Width * 3) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H),
                             GraphicsUnit.Pixel);
@@ -109,6 +113,7 @@ namespace MultiWallpaper {
 
                 System.Drawing.TextureBrush image_Brush1 = new System.Drawing.TextureBrush((Image)source_image, System.Drawing.Drawing2D.WrapMode.TileFlipXY);
                 graphics3.FillRectangle((System.Drawing.Brush)image_Brush1, new Rectangle(0, 0, source_image.Width * 4, source_image.Height * 4));
+                image_Brush1.Dispose();
 
                 graphics.DrawImage(temp3, size_change_to_W * -2, size_change_to_H * -2, size_change_to_W * 4, size_change_to_H * 4);
 

@@ -122,14 +122,16 @@ public static Bitmap SizeChangeWithout1dotBug(Image source_image, int size_chang
 			, GraphicsUnit.Pixel);
 
 		//枠をゆがめつつ新画像の上部に描く
-		size_changed_g.DrawImage(
-			SizeChangeWithout1dotBugForFrame(frame_image
+		Bitmap resized_frame = SizeChangeWithout1dotBugForFrame(frame_image
 				, size_change_to_W
 				, (int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size)
-				, interpolation_mode)
+				, interpolation_mode);
+		size_changed_g.DrawImage(
+			resized_frame
 			, new Rectangle(0, 0, size_change_to_W, ((int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size) == 0) ? 1 : (int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size))
 			, new Rectangle(0, 0, size_change_to_W, ((int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size) == 0) ? 1 : (int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size))
 			, GraphicsUnit.Pixel);
+		resized_frame.Dispose();
 
 		//枠に源画像の下部の3ドットを描く
 		frame_g.DrawImage(
@@ -139,18 +141,22 @@ public static Bitmap SizeChangeWithout1dotBug(Image source_image, int size_chang
 			, GraphicsUnit.Pixel);
 
 		//画像の下部側に描く
-		size_changed_g.DrawImage(
-			SizeChangeWithout1dotBugForFrame(frame_image
+		resized_frame = SizeChangeWithout1dotBugForFrame(frame_image
 			, size_change_to_W
 			, (int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size)
-			, interpolation_mode)
+			, interpolation_mode);
+		size_changed_g.DrawImage(
+			resized_frame
 			, new Rectangle(0, size_change_to_H - ((int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size) == 0 ? 1 : (int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size)), size_change_to_W, ((int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size) == 0) ? 1 : (int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size))
 			, new Rectangle(0, 0, size_change_to_W, ((int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size) == 0) ? 1 : (int)(((float)size_change_to_H / (float)source_image.Height) * frame_image_size))
 			, GraphicsUnit.Pixel);
+		resized_frame.Dispose();
 		#endregion
 
 		#region 枠を描きくわえる_2
 		//左右の枠用に、縦長の枠を生成(幅は3ドット、高さは源画像の高さのまま)
+		frame_image.Dispose();
+		frame_g.Dispose();
 		frame_image = new Bitmap(frame_image_size, source_image.Height);
 
 		//枠を拡大縮小
@@ -164,14 +170,16 @@ public static Bitmap SizeChangeWithout1dotBug(Image source_image, int size_chang
 			, GraphicsUnit.Pixel);
 
 		//枠を拡大縮小しつつ新画像の左端に描く
-		size_changed_g.DrawImage(
-			SizeChangeWithout1dotBugForFrame(frame_image
+		resized_frame = SizeChangeWithout1dotBugForFrame(frame_image
 				, (int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size)
 				, size_change_to_H
-				, interpolation_mode)
+				, interpolation_mode);
+		size_changed_g.DrawImage(
+			resized_frame
 			, new Rectangle(0, 0, (int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size) == 0 ? 1 : (int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size), size_change_to_H)
 			, new Rectangle(0, 0, (int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size) == 0 ? 1 : (int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size), size_change_to_H)
 			, GraphicsUnit.Pixel);
+		resized_frame.Dispose();
 
 		//枠に源画像の右端の3ドットを描く
 		frame_g.DrawImage(
@@ -181,14 +189,16 @@ public static Bitmap SizeChangeWithout1dotBug(Image source_image, int size_chang
 			, GraphicsUnit.Pixel);
 
 		//画像の右端に拡大縮小しつつ描く
-		size_changed_g.DrawImage(
-			SizeChangeWithout1dotBugForFrame(frame_image
+		resized_frame = SizeChangeWithout1dotBugForFrame(frame_image
 			, (int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size)
 			, size_change_to_H
-			, interpolation_mode)
+			, interpolation_mode);
+		size_changed_g.DrawImage(
+			resized_frame
 			, new Rectangle(size_change_to_W - ((int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size) == 0 ? 1 : (int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size)), 0, ((int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size) == 0) ? 1 : (int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size), size_change_to_H)
 			, new Rectangle(0, 0, (int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size) == 0 ? 1 : (int)(((float)size_change_to_W / (float)source_image.Width) * frame_image_size), size_change_to_H)
 			, GraphicsUnit.Pixel);
+		resized_frame.Dispose();
 		#endregion
 
 		frame_image.Dispose();
@@ -244,6 +254,7 @@ private static Bitmap SizeChangeWithout1dotBugForFrame(Image source_image, int s
 	size_changed_g.Dispose();
 	temp_image.Dispose();
 	temp_g.Dispose();
+	t_brush.Dispose();
 
 	return (Bitmap)size_changed_image;
 }
@@ -428,7 +439,7 @@ public static void MakeWallpaperImage(Image[] images, string[] cache_image_width
 	Bitmap maked_wallpaper_image = new Bitmap(wallpaper_image_width, wallpaper_image_height);
 	Graphics maked_wallpaper_g = Graphics.FromImage(maked_wallpaper_image);
 	maked_wallpaper_g.FillRectangle(
-		new SolidBrush(System.Drawing.Color.White)
+		System.Drawing.Brushes.White
 		, 0
 		, 0
 		, wallpaper_image_width
@@ -598,6 +609,8 @@ public static void MakeWallpaperImage(Image[] images, string[] cache_image_width
 				{
 					Bitmap resized_image = SizeChangeWithout1dotBug(images[i], image_w[i], image_h[i], interpolation_mode);
 					DrawImageTiled(maked_wallpaper_g, resized_image, image_x[i], image_y[i], image_w[i], image_h[i], all_width, all_height);
+					//大きさが同じときは元の画像そのものが返ってくるので、それは残す
+					if (resized_image != images[i]) resized_image.Dispose();
 				}
 				else
 				{
@@ -657,6 +670,9 @@ public static void MakeWallpaperImage(Image[] images, string[] cache_image_width
 						, new Rectangle(0, 0, resized_image.Width, resized_image.Height)
 						, all_width
 						, all_height);
+					resized_image.Dispose();
+					cropped_g.Dispose();
+					cropped_image.Dispose();
 				}
 				else
 				{
@@ -693,6 +709,8 @@ public static void MakeWallpaperImage(Image[] images, string[] cache_image_width
 	}
 
 	maked_wallpaper_g.Dispose();
+	frame_pen.Dispose();
+	background_brush.Dispose();
 
 	if (bool_make_thumbnail)
 	{
@@ -718,6 +736,8 @@ public static void MakeWallpaperImage(Image[] images, string[] cache_image_width
 		maked_image = new Bitmap(all_width, all_height);
 		Graphics maked_image_g = Graphics.FromImage(maked_image);
 		maked_image_g.DrawImage(maked_wallpaper_image, 0, 0, grab_outarea, GraphicsUnit.Pixel);
+		maked_image_g.Dispose();
+		maked_wallpaper_image.Dispose();
 	}
 }
 
@@ -799,6 +819,8 @@ public static Image MakeNoFileImage(int image_width, int image_height, Color no_
 	no_file_pen.Width = 1f;
 	no_file_g.DrawLine(no_file_pen, 0, 0, image_width - 1, image_height - 1);
 	no_file_g.DrawLine(no_file_pen, 0, image_height - 1, image_width - 1, 0);
+	no_file_pen.Dispose();
+	no_file_g.Dispose();
 	return (no_file_image);
 }
 	}
