@@ -1259,7 +1259,7 @@ namespace MW07
                         for (int i = 0; i < lvwList.Items.Count - focused_item_number; i++)
                         {
                             lvwList.Items[focused_item_number + i].Tag = (int.Parse(lvwList.Items[focused_item_number + i].Tag.ToString()) - 1).ToString();
-                            lvwList.Items[focused_item_number + i].ImageIndex = int.Parse(lvwList.Items[focused_item_number + i].Tag.ToString());
+                            lvwList.Items[focused_item_number + i].ImageIndex = focused_item_number + i;
                         }
 
                         lvwList.Items[focused_item_number].Selected = true;
