@@ -1330,7 +1330,7 @@ namespace MW07
                         {
                             try
                             {
-                                LoadSettingsFile(settings_file[0]);
+                                if (!LoadSettingsFile(settings_file[0])) return false;
                                 settings_file = File.ReadAllLines(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\settings.txt", Encoding.GetEncoding("Shift_JIS"));
                             }
                             catch
