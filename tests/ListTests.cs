@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -71,6 +73,38 @@ namespace MultiWallpaper.Tests
                 Assert.Single(list.Items);
                 Assert.Equal(MakeImage("B.png"), Get<string[]>(form, "main_path")[0]);
                 Assert.Equal("0,255,255,255,1", Get<string[]>(form, "main_position_and_color_and_one_image")[0]);
+            }
+        }
+
+        [Fact]
+        public void ThumbnailFromTheCacheMatchesTheFirstOne()
+        {
+            Fresh();
+            using (Form1 form = Start())
+            {
+                //余白を埋める設定で、画面より大きい赤い画像を等倍で置く（切り取って埋める）
+                Get<Settings>(form, "settings_class").yohaku = true;
+                string big = Path.Combine(image_dir, "big.png");
+                using (Bitmap bitmap = new Bitmap(2000, 1000))
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(Color.Red);
+                    bitmap.Save(big);
+                }
+                ChooseFile(big);
+                Click(form, "btnSelectFile");
+                Get<ComboBox>(form, "cbxPosition").SelectedIndex = 10;
+                Click(form, "btnListAdd");
+                Bitmap first = (Bitmap)Get<ImageList>(form, "imlThumbnail").Images[0];
+
+                //タグ欄を変えると、リストはキャッシュから作り直される
+                Get<TextBox>(form, "tbxTag").Text = " ";
+                WaitList(form, 1);
+                Bitmap again = (Bitmap)Get<ImageList>(form, "imlThumbnail").Images[0];
+                for (int y = 0; y < first.Height; y++)
+                {
+                    AssertColor(first.GetPixel(first.Width / 4, y), again.GetPixel(first.Width / 4, y));
+                }
             }
         }
 

@@ -927,8 +927,8 @@ namespace MW07
                 {
                     cache_image_width = (string)thumbnail_cache[3][i];
                     cache_image_height = (string)thumbnail_cache[4][i];
-                    original_image_width = (string)thumbnail_cache[5][i];
-                    original_image_height = (string)thumbnail_cache[6][i];
+                    original_image_width = (string)thumbnail_cache[3][i];
+                    original_image_height = (string)thumbnail_cache[4][i];
                     return (Image)thumbnail_cache[0][i];
                 }
             }
