@@ -46,17 +46,17 @@ namespace MW07
         string[][][] settings = new string[10][][];
         tags tags_form = new tags();
         List<string> tags_list = new List<string>();
-        int tags_positon = 0;
+        int tags_position = 0;
 
         //リストのドラッグ
-        int list_drug_from = 0;
-        int list_drug_selected_number = 0;
+        int list_drag_from = 0;
+        int list_drag_selected_number = 0;
         int list_last_x = 0;
         int list_last_y = 0;
 
         bool bool_cbxposition = false;
-        bool bool_on_drug = false;
-        bool bool_list_drug = false;
+        bool bool_on_drag = false;
+        bool bool_list_drag = false;
         bool bool_list_focus_change = false;
         bool bool_return_th_input_list = false;
         bool bool_maked_tags = false;
@@ -69,7 +69,7 @@ namespace MW07
         Process hProcess = null;
 
         //SetInputデータ関連
-        private const int MOUSEEVENTF_MOVED = 0x01;
+        private const int MOUSEEVENTF_MOVE = 0x01;
         private const int MOUSEEVENTF_LEFTDOWN = 0x02;
         private const int MOUSEEVENTF_LEFTUP = 0x04;
         private const int MOUSEEVENTF_RIGHTDOWN = 0x08;
@@ -500,17 +500,17 @@ namespace MW07
                 }
             }
             //ドラッグでリストを入替えたとき後は処理を追加しない
-            if (bool_list_focus_change && lvwList.Items.Count > list_drug_selected_number)
+            if (bool_list_focus_change && lvwList.Items.Count > list_drag_selected_number)
             {
-                delegateListViewItemSelect inputedDelegate = new delegateListViewItemSelect(ListViewItmesSelect);
+                delegateListViewItemSelect inputedDelegate = new delegateListViewItemSelect(ListViewItemsSelect);
                 if (bool_return_th_input_list) return;
-                this.Invoke(inputedDelegate,list_drug_selected_number);
+                this.Invoke(inputedDelegate,list_drag_selected_number);
             }
         }
 
         //リストに選択を指示
         private delegate void delegateListViewItemSelect(int select_number);
-        private void ListViewItmesSelect(int select_number)
+        private void ListViewItemsSelect(int select_number)
         {
             lvwList.Items[select_number].Selected = true;
             lvwList.EnsureVisible(select_number);
@@ -540,7 +540,7 @@ namespace MW07
                 if (bool_return_th_input_list) return;
                 this.Invoke(inputedDelegate, wallpaper_image);
 
-                delegateListViewItemsAdd listViewItemsAdd = ListViewItmesAdd;
+                delegateListViewItemsAdd listViewItemsAdd = ListViewItemsAdd;
                 delegateListItemsTag listItemsTag = ListItemsTag;
                 if (settings_class.name_at_list)
                 {
@@ -583,7 +583,7 @@ namespace MW07
 
         //リスト挿入用デリゲート
         private delegate void delegateListViewItemsAdd(string setting_name, int list_items_count);
-        private void ListViewItmesAdd(string setting_name, int list_items_count)
+        private void ListViewItemsAdd(string setting_name, int list_items_count)
         {
             lvwList.Items.Add(setting_name, lvwList.Items.Count);
         }
@@ -1193,7 +1193,7 @@ namespace MW07
             if (lvwList.SelectedItems.Count == 1)
             {
                 bool_list_focus_change = true;
-                list_drug_selected_number = lvwList.SelectedIndices[0];
+                list_drag_selected_number = lvwList.SelectedIndices[0];
 
                 settings[screen_length - 1][int.Parse(lvwList.SelectedItems[0].Tag.ToString()) + 1][0] = tbxListName.Text;
                 for (int i = 0; i < screen_length; i++)
@@ -2240,7 +2240,7 @@ namespace MW07
 
         private void pbxMain_DragEnter(object sender, DragEventArgs e)
         {
-            bool_on_drug = true;
+            bool_on_drag = true;
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 e.Effect = DragDropEffects.All;
@@ -2253,13 +2253,13 @@ namespace MW07
 
         private void pbxMain_DragLeave(object sender, EventArgs e)
         {
-            bool_on_drug = false;
+            bool_on_drag = false;
             this.Text = settings_file_name;
         }
 
         private void pbxMain_DragOver(object sender, DragEventArgs e)
         {
-            if (bool_on_drug)
+            if (bool_on_drag)
             {
                 Point point = pbxMain.PointToClient(new Point(e.X, e.Y));
                 bool bool_oneimage = true;
@@ -2341,11 +2341,11 @@ namespace MW07
 
         private void lvwList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (bool_list_drug)
+            if (bool_list_drag)
             {
                 if (lvwList.SelectedItems.Count == 1)
                 {
-                    list_drug_selected_number = lvwList.SelectedIndices[0];
+                    list_drag_selected_number = lvwList.SelectedIndices[0];
                 }
             }
             else
@@ -2446,7 +2446,7 @@ namespace MW07
             tags_form.Top = -local.Y - tags_form.Height - 3;
             tags_form.Left = -local.X - 25;
             tags_form.Visible = true;
-            tags_positon = 2;
+            tags_position = 2;
             btnTagsListTag.Text = "×";
         }
 
@@ -2464,7 +2464,7 @@ namespace MW07
             tags_form.Top = -local.Y + tbxTag.Height - 1;
             tags_form.Left = -local.X + tbxTag.Width + btnTagsTag.Width - tags_form.Width - 1;
             tags_form.Visible = true;
-            tags_positon = 1;
+            tags_position = 1;
             btnTagsTag.Text = "×";
         }
 
@@ -2601,7 +2601,7 @@ namespace MW07
 
         private void btnTagsTag_Click(object sender, EventArgs e)
         {
-            switch (tags_positon)
+            switch (tags_position)
             {
                 case 0:
                     ShowTagsTag();
@@ -2628,7 +2628,7 @@ namespace MW07
 
         private void btnTagsListTag_Click(object sender, EventArgs e)
         {
-            switch (tags_positon)
+            switch (tags_position)
             {
                 case 0:
                     ShowTagsListTag();
@@ -2655,7 +2655,7 @@ namespace MW07
 
         public void TagAdd(string tag)
         {
-            switch (tags_positon)
+            switch (tags_position)
             {
                 case 1:
                     if (tbxTag.Text != "") tbxTag.Text += " " + tag;
@@ -2670,7 +2670,7 @@ namespace MW07
 
         public void TagRemove(string tag)
         {
-            switch (tags_positon)
+            switch (tags_position)
             {
                 case 1:
                     string text = " " + tbxTag.Text + " ";
@@ -2687,50 +2687,50 @@ namespace MW07
 
         public void TagClosed()
         {
-            tags_positon = 0;
+            tags_position = 0;
             btnTagsTag.Text = "∨";
             btnTagsListTag.Text = "∧";
         }
 
         private void lvwList_MouseLeave(object sender, EventArgs e)
         {
-            bool_list_drug = false;
+            bool_list_drag = false;
         }
 
         private void lvwList_MouseUp(object sender, MouseEventArgs e)
         {
-            if (bool_list_drug)
+            if (bool_list_drag)
             {
                 if (lvwList.SelectedIndices.Count == 0)
                 {
                     if (e.Button != System.Windows.Forms.MouseButtons.Left)
                     {
-                        bool_list_drug = false;
+                        bool_list_drag = false;
                     }
                     return;
                 }
 
-                bool_list_drug = false;
-                if (list_drug_from != list_drug_selected_number)
+                bool_list_drag = false;
+                if (list_drag_from != list_drag_selected_number)
                 {
-                    string[] temp_settings = new string[settings[screen_length - 1][list_drug_from + 1].Length];
-                    settings[screen_length - 1][list_drug_from + 1].CopyTo(temp_settings, 0);
+                    string[] temp_settings = new string[settings[screen_length - 1][list_drag_from + 1].Length];
+                    settings[screen_length - 1][list_drag_from + 1].CopyTo(temp_settings, 0);
 
-                    if (list_drug_selected_number < list_drug_from)
+                    if (list_drag_selected_number < list_drag_from)
                     {
-                        for (int i = list_drug_from; i >= list_drug_selected_number; i--)
+                        for (int i = list_drag_from; i >= list_drag_selected_number; i--)
                         {
                             settings[screen_length - 1][i].CopyTo(settings[screen_length - 1][i + 1], 0);
                         }
-                        temp_settings.CopyTo(settings[screen_length - 1][list_drug_selected_number + 1], 0);
+                        temp_settings.CopyTo(settings[screen_length - 1][list_drag_selected_number + 1], 0);
                     }
-                    else if (list_drug_from < list_drug_selected_number)
+                    else if (list_drag_from < list_drag_selected_number)
                     {
-                        for (int i = list_drug_from; i <= list_drug_selected_number - 2; i++)
+                        for (int i = list_drag_from; i <= list_drag_selected_number - 2; i++)
                         {
                             settings[screen_length - 1][i + 2].CopyTo(settings[screen_length - 1][i + 1], 0);
                         }
-                        temp_settings.CopyTo(settings[screen_length - 1][list_drug_selected_number], 0);
+                        temp_settings.CopyTo(settings[screen_length - 1][list_drag_selected_number], 0);
                     }
 
                     bool_list_focus_change = true;
@@ -2744,7 +2744,7 @@ namespace MW07
             //タグ検索ではない（=リストが入れ替わっている）
             if (tbxTag.Text == "")
             {
-                if (bool_list_drug)
+                if (bool_list_drag)
                 {
                     INPUT[] input = new INPUT[1];
                     input[0].mi.dwFlags = MOUSEEVENTF_LEFTDOWN;
@@ -2752,13 +2752,13 @@ namespace MW07
 
                     if (e.Button != System.Windows.Forms.MouseButtons.Left)
                     {
-                        bool_list_drug = false;
+                        bool_list_drag = false;
                     }
                 }
                 else if (e.Button == System.Windows.Forms.MouseButtons.Left && lvwList.SelectedIndices.Count == 1 && list_last_x != e.X && list_last_y != e.Y)
                 {
-                    bool_list_drug = true;
-                    list_drug_from = list_drug_selected_number = lvwList.SelectedIndices[0];
+                    bool_list_drag = true;
+                    list_drag_from = list_drag_selected_number = lvwList.SelectedIndices[0];
                 }
                 list_last_x = e.X;
                 list_last_y = e.Y;
