@@ -256,7 +256,7 @@ private static Bitmap SizeChangeWithout1dotBugForFrame(Image source_image, int s
 	temp_g.Dispose();
 	t_brush.Dispose();
 
-	return (Bitmap)size_changed_image;
+	return size_changed_image;
 }
 
 /// <summary>
@@ -808,7 +808,7 @@ public static Image MakeNoFileImage(int image_width, int image_height, Color no_
 {
 	//背景画像
 	Image no_file_image = new Bitmap(image_width, image_height);
-	Graphics no_file_g = Graphics.FromImage((Bitmap)no_file_image);
+	Graphics no_file_g = Graphics.FromImage(no_file_image);
 
 	//矩形
 	Pen no_file_pen = new Pen(no_image_color);

@@ -44,44 +44,44 @@ namespace MultiWallpaper {
                 Bitmap temp = new Bitmap(size_change_to_W, size_change_to_H);
                 using (Graphics graphics = Graphics.FromImage(temp))
                 {
-                    int height = 3;
+                    int frame_size = 3;
                     graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                     graphics.DrawImage(source_image, 0, 0, size_change_to_W, size_change_to_H);
 
-                    using (Bitmap tempH = new Bitmap(source_image.Width, height))
+                    using (Bitmap tempH = new Bitmap(source_image.Width, frame_size))
                     using (Graphics graphicsH = Graphics.FromImage(tempH))
                     {
                         graphicsH.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                        graphicsH.DrawImage(source_image, new Rectangle(0, 0, source_image.Width, height), new Rectangle(0, 0, source_image.Width, height), GraphicsUnit.Pixel);//左上から一部横真っ直ぐに切り取り
-                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempH, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height)))
+                        graphicsH.DrawImage(source_image, new Rectangle(0, 0, source_image.Width, frame_size), new Rectangle(0, 0, source_image.Width, frame_size), GraphicsUnit.Pixel);//左上から一部横真っ直ぐに切り取り
+                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempH, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * frame_size)))
                             graphics.DrawImage(frame,
-                            new Rectangle(0, 0, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * height)),
-                            new Rectangle(0, 0, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * height)),
+                            new Rectangle(0, 0, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * frame_size) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * frame_size)),
+                            new Rectangle(0, 0, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * frame_size) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * frame_size)),
                             GraphicsUnit.Pixel);
 
-                        graphicsH.DrawImage(source_image, new Rectangle(0, 0, source_image.Width, height), new Rectangle(0, source_image.Height - height, source_image.Width, height), GraphicsUnit.Pixel);
-                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempH, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height)))
+                        graphicsH.DrawImage(source_image, new Rectangle(0, 0, source_image.Width, frame_size), new Rectangle(0, source_image.Height - frame_size, source_image.Width, frame_size), GraphicsUnit.Pixel);
+                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempH, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * frame_size)))
                             graphics.DrawImage(frame,
-                            new Rectangle(0, size_change_to_H - ((int)((float)size_change_to_H / (float)source_image.Height * height) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * height)), size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * height)),
-                            new Rectangle(0, 0, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * height) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * height)),
+                            new Rectangle(0, size_change_to_H - ((int)((float)size_change_to_H / (float)source_image.Height * frame_size) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * frame_size)), size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * frame_size) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * frame_size)),
+                            new Rectangle(0, 0, size_change_to_W, (int)((float)size_change_to_H / (float)source_image.Height * frame_size) == 0 ? 1 : (int)((float)size_change_to_H / (float)source_image.Height * frame_size)),
                             GraphicsUnit.Pixel);
                     }
 
-                    using (Bitmap tempV = new Bitmap(3, source_image.Height))
+                    using (Bitmap tempV = new Bitmap(frame_size, source_image.Height))
                     using (Graphics graphicsV = Graphics.FromImage(tempV))
                     {
-                        graphicsV.DrawImage(source_image, new Rectangle(0, 0, 3, source_image.Height), new Rectangle(0, 0, 3, source_image.Height), GraphicsUnit.Pixel);//左上から一部縦真っ直ぐに切り取り
-                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempV, (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H))
+                        graphicsV.DrawImage(source_image, new Rectangle(0, 0, frame_size, source_image.Height), new Rectangle(0, 0, frame_size, source_image.Height), GraphicsUnit.Pixel);//左上から一部縦真っ直ぐに切り取り
+                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempV, (int)((float)size_change_to_W / (float)source_image.Width * frame_size), size_change_to_H))
                             graphics.DrawImage(frame,
-                            new Rectangle(0, 0, (int)((float)size_change_to_W / (float)source_image.Width * 3) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H),
-                            new Rectangle(0, 0, (int)((float)size_change_to_W / (float)source_image.Width * 3) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H),
+                            new Rectangle(0, 0, (int)((float)size_change_to_W / (float)source_image.Width * frame_size) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * frame_size), size_change_to_H),
+                            new Rectangle(0, 0, (int)((float)size_change_to_W / (float)source_image.Width * frame_size) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * frame_size), size_change_to_H),
                             GraphicsUnit.Pixel);
 
-                        graphicsV.DrawImage(source_image, new Rectangle(0, 0, 3, source_image.Height), new Rectangle(source_image.Width - 3, 0, 3, source_image.Height), GraphicsUnit.Pixel);//縦真っ直ぐに切り取り
-                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempV, (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H))
+                        graphicsV.DrawImage(source_image, new Rectangle(0, 0, frame_size, source_image.Height), new Rectangle(source_image.Width - frame_size, 0, frame_size, source_image.Height), GraphicsUnit.Pixel);//縦真っ直ぐに切り取り
+                        using (Bitmap frame = SizeChangeWithout1dotBugForFrame(tempV, (int)((float)size_change_to_W / (float)source_image.Width * frame_size), size_change_to_H))
                             graphics.DrawImage(frame,
-                            new Rectangle(size_change_to_W - ((int)((float)size_change_to_W / (float)source_image.Width * 3) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * 3)), 0, (int)((float)size_change_to_W / (float)source_image.Width * 3) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H),
-                            new Rectangle(0, 0, (int)((float)size_change_to_W / (float)source_image.Width * 3) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * 3), size_change_to_H),
+                            new Rectangle(size_change_to_W - ((int)((float)size_change_to_W / (float)source_image.Width * frame_size) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * frame_size)), 0, (int)((float)size_change_to_W / (float)source_image.Width * frame_size) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * frame_size), size_change_to_H),
+                            new Rectangle(0, 0, (int)((float)size_change_to_W / (float)source_image.Width * frame_size) == 0 ? 1 : (int)((float)size_change_to_W / (float)source_image.Width * frame_size), size_change_to_H),
                             GraphicsUnit.Pixel);
                     }
                 }
@@ -106,16 +106,16 @@ namespace MultiWallpaper {
 
             Bitmap temp = new Bitmap(size_change_to_W, size_change_to_H);
             using (Graphics graphics = Graphics.FromImage(temp))
-            using (Bitmap temp3 = new Bitmap(source_image.Width * 4, source_image.Height * 4))
-            using (Graphics graphics3 = Graphics.FromImage(temp3))
+            using (Bitmap tempTiled = new Bitmap(source_image.Width * 4, source_image.Height * 4))
+            using (Graphics graphicsTiled = Graphics.FromImage(tempTiled))
             {
                 graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
-                System.Drawing.TextureBrush image_Brush1 = new System.Drawing.TextureBrush((Image)source_image, System.Drawing.Drawing2D.WrapMode.TileFlipXY);
-                graphics3.FillRectangle((System.Drawing.Brush)image_Brush1, new Rectangle(0, 0, source_image.Width * 4, source_image.Height * 4));
-                image_Brush1.Dispose();
+                System.Drawing.TextureBrush image_brush = new System.Drawing.TextureBrush(source_image, System.Drawing.Drawing2D.WrapMode.TileFlipXY);
+                graphicsTiled.FillRectangle(image_brush, new Rectangle(0, 0, source_image.Width * 4, source_image.Height * 4));
+                image_brush.Dispose();
 
-                graphics.DrawImage(temp3, size_change_to_W * -2, size_change_to_H * -2, size_change_to_W * 4, size_change_to_H * 4);
+                graphics.DrawImage(tempTiled, size_change_to_W * -2, size_change_to_H * -2, size_change_to_W * 4, size_change_to_H * 4);
 
                 return temp;
             }
