@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Web;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
@@ -319,20 +318,20 @@ namespace MW07
             float hi = 1;//どのくらい縮めたか
             int move_hori = 0;
             int move_vert = 0;
-            float now_screen_aspect_ratio = 1;
-            float unmake_screen_aspect_ratio = 1;
+            float hi_w = 1;
+            float hi_h = 1;
             if (bool_make_thumbnail)
             {
-                now_screen_aspect_ratio = (float)screen_max_X / (float)(wallpaper_image_width - 1 - wallpaper_image_margin_X);
-                unmake_screen_aspect_ratio = (float)screen_max_Y / (float)(wallpaper_image_height - 1 - wallpaper_image_margin_Y);
-                if (now_screen_aspect_ratio > unmake_screen_aspect_ratio)
+                hi_w = (float)screen_max_X / (float)(wallpaper_image_width - 1 - wallpaper_image_margin_X);
+                hi_h = (float)screen_max_Y / (float)(wallpaper_image_height - 1 - wallpaper_image_margin_Y);
+                if (hi_w > hi_h)
                 {
-                    hi = now_screen_aspect_ratio;
+                    hi = hi_w;
                     move_vert = (int)((wallpaper_image_height - screen_max_Y / hi) / 2);
                 }
                 else
                 {
-                    hi = unmake_screen_aspect_ratio;
+                    hi = hi_h;
                     move_hori = (int)((wallpaper_image_width - screen_max_X / hi) / 2);
                 }
             }
@@ -722,7 +721,7 @@ namespace MW07
                 }
             }
 
-            int str = 0;
+            int skip_count = 0;
             object[][] temp_thumbnail_cache = new object[7][];
             temp_thumbnail_cache[0] = new Image[thumbnail_cache[0].GetLength(0) - delete_count];
             temp_thumbnail_cache[1] = new string[thumbnail_cache[0].GetLength(0) - delete_count];
@@ -736,17 +735,17 @@ namespace MW07
             {
                 if (thumbnail_cache[0][i] == null)
                 {
-                    str++;
+                    skip_count++;
                 }
                 else
                 {
-                    temp_thumbnail_cache[0][i - str] = thumbnail_cache[0][i];
-                    temp_thumbnail_cache[1][i - str] = thumbnail_cache[1][i];
-                    temp_thumbnail_cache[2][i - str] = thumbnail_cache[2][i];
-                    temp_thumbnail_cache[3][i - str] = thumbnail_cache[3][i];
-                    temp_thumbnail_cache[4][i - str] = thumbnail_cache[4][i];
-                    temp_thumbnail_cache[5][i - str] = thumbnail_cache[5][i];
-                    temp_thumbnail_cache[6][i - str] = thumbnail_cache[6][i];
+                    temp_thumbnail_cache[0][i - skip_count] = thumbnail_cache[0][i];
+                    temp_thumbnail_cache[1][i - skip_count] = thumbnail_cache[1][i];
+                    temp_thumbnail_cache[2][i - skip_count] = thumbnail_cache[2][i];
+                    temp_thumbnail_cache[3][i - skip_count] = thumbnail_cache[3][i];
+                    temp_thumbnail_cache[4][i - skip_count] = thumbnail_cache[4][i];
+                    temp_thumbnail_cache[5][i - skip_count] = thumbnail_cache[5][i];
+                    temp_thumbnail_cache[6][i - skip_count] = thumbnail_cache[6][i];
                 }
             }
             BinaryFormatter bf = new BinaryFormatter();
@@ -976,7 +975,6 @@ namespace MW07
                     {
                         main_images[selected_screen_number] = Image.FromFile(openFileDialog1.FileName);
                     }
-                    int temp = main_images[selected_screen_number].Width;
                 }
                 catch
                 {
@@ -1398,34 +1396,34 @@ namespace MW07
                         settings_class.settings_file_ver = 4;
                         goto case 4;
                     case 2:
-                        string[][][] tan_settings = new string[10][][];
+                        string[][][] copy_settings = new string[10][][];
                         for (int i = 0; i < 10; i++)
                         {
                             if (settings_class.wallpaper_datas[i] == null) break;
-                            tan_settings[i] = new string[settings_class.wallpaper_datas[i].Length][];
+                            copy_settings[i] = new string[settings_class.wallpaper_datas[i].Length][];
                             for (int j = 0; j < settings_class.wallpaper_datas[i].Length; j++)
                             {
                                 if (settings_class.wallpaper_datas[i][j] == null)
                                 {
-                                    tan_settings[i][j] = null;
+                                    copy_settings[i][j] = null;
                                     break;
                                 }
-                                tan_settings[i][j] = new string[settings_class.wallpaper_datas[i][j].Length];
+                                copy_settings[i][j] = new string[settings_class.wallpaper_datas[i][j].Length];
                                 for (int k = 0; k < settings_class.wallpaper_datas[i][j].Length; k++)
                                 {
                                     if (settings_class.wallpaper_datas[i][j][k] == null)
                                     {
-                                        tan_settings[i][j][k] = null;
+                                        copy_settings[i][j][k] = null;
                                     }
                                     else
                                     {
-                                        tan_settings[i][j][k] = settings_class.wallpaper_datas[i][j][k];
+                                        copy_settings[i][j][k] = settings_class.wallpaper_datas[i][j][k];
                                     }
                                 }
                             }
                         }
                         settings_class.wallpaper_datas = new string[10][][];
-                        tan_settings.CopyTo(settings_class.wallpaper_datas, 0);
+                        copy_settings.CopyTo(settings_class.wallpaper_datas, 0);
                         settings_class.doubleclick_close = true;
                         settings_class.settings_file_ver = 3;
                         goto case 3;
@@ -2158,7 +2156,7 @@ namespace MW07
         {
             if (!cbxOneImage.Checked)
             {
-                bool bool_but_no_monitor = true;
+                bool bool_no_monitor = true;
                 pbxMain.ContextMenuStrip = null;
                 for (int i = 0; i < screen_length; i++)
                 {
@@ -2166,7 +2164,7 @@ namespace MW07
                     {
                         selected_screen_number = i;
                         pbxMain.ContextMenuStrip = contextMenuView;
-                        bool_but_no_monitor = false;
+                        bool_no_monitor = false;
                     }
                 }
                 tbxPath.Text = main_path[selected_screen_number];
@@ -2175,7 +2173,7 @@ namespace MW07
                 cbxOneImage.Checked = GetOneImage(main_position_and_color_and_one_image[selected_screen_number]);
                 pbxBackColor.BackColor = GetBackColor(main_position_and_color_and_one_image[selected_screen_number]);
                 Draw_pbxMain(false, e.X, e.Y);
-                if (!bool_but_no_monitor) SelectFile(selected_screen_number);
+                if (!bool_no_monitor) SelectFile(selected_screen_number);
             }
             else
             {
@@ -2748,7 +2746,7 @@ namespace MW07
                 {
                     INPUT[] input = new INPUT[1];
                     input[0].mi.dwFlags = MOUSEEVENTF_LEFTDOWN;
-                    uint ret = SendInput(1, input, System.Runtime.InteropServices.Marshal.SizeOf(input[0]));
+                    SendInput(1, input, System.Runtime.InteropServices.Marshal.SizeOf(input[0]));
 
                     if (e.Button != System.Windows.Forms.MouseButtons.Left)
                     {
