@@ -109,6 +109,46 @@ namespace MultiWallpaper.Tests
         }
 
         [Fact]
+        public void EachItemKeepsItsOwnThumbnailAfterTheOptionsOk()
+        {
+            Fresh();
+            using (Form1 form = Start())
+            {
+                //モニタ1の画像の色だけが違う二つの組合せ
+                Color[] colors = { Color.Yellow, Color.Lime };
+                foreach (Color color in colors)
+                {
+                    string path = Path.Combine(image_dir, color.Name + ".png");
+                    using (Bitmap bitmap = new Bitmap(200, 100))
+                    using (Graphics g = Graphics.FromImage(bitmap))
+                    {
+                        g.Clear(color);
+                        bitmap.Save(path);
+                    }
+                    ChooseFile(path);
+                    Click(form, "btnSelectFile");
+                    Get<TextBox>(form, "tbxListName").Text = color.Name;
+                    Click(form, "btnListAdd");
+                }
+                OnDialog(option => Get<Button>(option, "btnOK").PerformClick());
+                Click(form, "btnOption");
+                ListView list = WaitList(form, 2);
+                ImageList thumbnails = Get<ImageList>(form, "imlThumbnail");
+                for (int i = 0; i < 2; i++)
+                {
+                    Bitmap thumbnail = (Bitmap)thumbnails.Images[list.Items[i].ImageIndex];
+                    AssertColor(colors[i], thumbnail.GetPixel(thumbnail.Width / 4, thumbnail.Height / 2));
+                }
+
+                //作り直した後に消しても、残る項目は自分のサムネイルのまま
+                Select(list, 0);
+                Click(form, "btnListDelete");
+                Bitmap left = (Bitmap)thumbnails.Images[list.Items[0].ImageIndex];
+                AssertColor(colors[1], left.GetPixel(left.Width / 4, left.Height / 2));
+            }
+        }
+
+        [Fact]
         public void DoubleClickAppliesAndClosesWhenTheOptionSaysSo()
         {
             Fresh();

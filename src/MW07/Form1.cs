@@ -415,6 +415,9 @@ namespace MW07
         //リストを実際に入力するスレッド
         private void ThreadInputList()
         {
+            //止めたスレッドが送った追加を先に済ませてから空にする
+            this.Invoke(new MethodInvoker(lvwList.Items.Clear));
+            this.Invoke(new MethodInvoker(imlThumbnail.Images.Clear));
             if (settings_input != null)
             {
                 for (int i = 1; i < settings_input.GetLength(0); i++)
